@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Data.SqlClient;
+using System.Data.Entity;
+using e_pollingApp.Models;
+
+namespace e_pollingApp.Controllers
+{
+    
+    public class PollController : Controller
+    {
+       
+        static List<poll> polList = new List<poll>();
+        static List<HttpPostedFileBase> f = new List<HttpPostedFileBase>();
+        IPollRepositry repo;
+        RecordsEntities1 re = new RecordsEntities1();
+        public PollController(IPollRepositry obj)
+        {
+            repo = obj;
+        }
+ 
+        public ActionResult Index()
+        {
+          
+            return View();
+        }
+
+
+      
+        public ActionResult addPoll()
+        {
+         
+            return View(polList);
+        }
+       
+        public ActionResult Save()
+        {
+            foreach(poll p in polList)
+            {
+                re.poll.Add(p);
+            }
+            foreach(HttpPostedFileBase x in f)
+            {
+                x.SaveAs(Server.MapPath("~\\Files\\"+Path.GetFileName(x.FileName)));
+            }
+            re.SaveChanges();
+            DateInfo d = new DateInfo();
+            d.startDate = DateTime.Today;
+            d.endDate = Convert.ToDateTime(Request["date"]);
+            re.DateInfo.Add(d);
+            re.SaveChanges();
+              return View("allPolls",re.poll.ToList());
+        }
+        [HttpPost]
+        public ActionResult add()
+      {
+          string filename = "";
+          poll p = new poll();
+            
+            string pole = Request["poll"];
+            if (Request.Files != null)
+            {
+
+                HttpPostedFileBase h = Request.Files[0];
+                f.Add(h);
+                filename = Path.GetFileName(h.FileName);
+            }
+            p.Pimg = "/Files/" + filename;
+            p.poll1 = pole;
+            polList.Add(p);
+            return RedirectToAction("addPoll", "Poll",polList);
+
+        }
+        public ActionResult deletePoll(int id)
+        {
+           repo.deletePoll(id);
+            return View("allPolls", re.poll.ToList());
+
+        }
+            public ActionResult startPolling()
+        {
+          
+            return View();
+        }
+
+        public ActionResult validateVoter(Voters v)
+        {
+            string da = Request["Age"];
+            
+            DateTime d = DateTime.Parse(da);
+
+            DateTime todayDate = DateTime.Now;
+            DateTime newd = d.AddYears(18);
+            List<DateInfo> dt = re.DateInfo.ToList();
+
+
+          
+            if (newd.Date >= todayDate.Date)
+                {
+                    
+                    string message = "You are not authorized........ under 18";
+                    TempData["message"] = message;
+                return RedirectToAction("vote", "Home");
+            }
+           else if(todayDate<= dt[0].endDate)   
+            {
+                try
+
+                {
+                    re.Voters.Add(v);
+                    re.SaveChanges();
+                    var polllist = re.poll.ToList();
+                    return View("startPolling", re.poll.ToList());
+                }
+                catch (Exception ex)
+                {
+
+                    if (ex.InnerException != null && ex.InnerException.Message.Contains("Violation of PRIMARY KEY"))
+                    {
+                        string message = "You have already voted";
+                        TempData["message1"] = message;
+                        return RedirectToAction("vote", "Home");
+                    }
+                    else
+                        return View("startPolling", re.poll.ToList());
+                }
+            }
+            else
+            {
+                TempData["message2"] = "poll is not available";
+                return RedirectToAction("result", "Home");
+            }
+            }
+
+        [HttpPost]
+        public ActionResult edit(poll p)
+
+        {
+            string filename = "";
+            if (Request.Files != null)
+            {
+
+                HttpPostedFileBase h = Request.Files[0];
+                filename = Path.GetFileName(h.FileName);
+                h.SaveAs(Server.MapPath("~\\Files\\" + filename));
+            }
+            p.Pimg = "/Files/" + filename;
+            re.Entry<poll>(p).State = EntityState.Modified;
+            re.SaveChanges();
+            return View("allPolls",re.poll.ToList());
+        }
+
+
+        public ActionResult editPoll(int id)
+        {
+            poll p =  re.poll.Where(po=>po.Id==id).First();
+            return View(p);
+        }
+
+       
+        public ActionResult allPolls()
+        {
+            return View(re.poll.ToList());
+        }
+        public ActionResult resultOfPoll(FormCollection p)
+        {
+          
+            string[] s = p.AllKeys;
+            List<Result> r1 = new List<Result>();
+            foreach(string k in s)
+            {
+                if(k==s.Last())
+               
+                {
+                    break;
+                }
+                Result r2 = new Result();
+                if (Request[k] == "yes")
+                {
+                    r2.option = true;
+                    r2.PID = Convert.ToInt32(k);
+                    r1.Add(r2);
+                   
+                }
+                else
+                {
+                    r2.option = false;
+                    r2.PID = Convert.ToInt32(k);
+                    r1.Add(r2);
+
+                }
+
+            }
+            string comment = Request[s.Last()];
+            Result r3 = new Result();
+            r3.comment = comment;
+            r3.PID = 1;
+            r1.Add(r3);
+            foreach(Result res in r1)
+            {
+                re.Result.Add(res);
+                re.SaveChanges();
+            }
+
+            return RedirectToAction("result","Home");
+
+
+
+        }
+
+      
+
+    }
+}
