@@ -8,6 +8,8 @@ using Ninject.Web.Common;
 
 using e_pollingApp.Models;
 
+[assembly: PreApplicationStartMethod(typeof(e_pollingApp.App_Start.NinjectWebCommon), "Start")]
+
 namespace e_pollingApp.App_Start
 {
     public static class NinjectWebCommon 

@@ -15,7 +15,7 @@ namespace e_pollingApp.Models
 
         public void editPoll(poll p )
         {
-            re.Entry<poll>(p).State =System.Data.EntityState.Modified ;
+            re.Entry<poll>(p).State =System.Data.Entity.EntityState.Modified ;
             re.SaveChanges();
         }
     }

@@ -1,0 +1,19 @@
+#!/bin/bash
+# Builds the site and serves it at http://127.0.0.1:8080/ until stopped;
+# "./serve.sh test" serves it while the tests run and exits with their status.
+set -e
+cd "$(dirname "$0")"
+dotnet build src
+mkdir -p src/Files
+fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 &
+nginx -p "$PWD" -c nginx.conf &
+trap 'kill $(jobs -p)' EXIT
+if [ "$1" != test ]; then
+    wait
+    exit
+fi
+for i in $(seq 60); do
+    curl -sf http://127.0.0.1:8080/ >/dev/null && break
+    sleep 2
+done
+dotnet test tests
