@@ -5,6 +5,7 @@ set -e
 cd "$(dirname "$0")"
 dotnet build src
 mkdir -p src/Files
+[ -f src/App_Data/Records.db ] || sqlite3 src/App_Data/Records.db < src/App_Data/Records.sql
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 &
 nginx -p "$PWD" -c nginx.conf &
 trap 'kill $(jobs -p)' EXIT

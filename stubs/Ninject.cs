@@ -1,5 +1,4 @@
-// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5, which no registry here serves:
-// only the members that App_Start/NinjectWebCommon.cs calls.
+// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5, which no registry here serves: the members that NinjectWebCommon calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,12 +15,7 @@ namespace Ninject
 
     public class BindingToSyntax<T>
     {
-        readonly StandardKernel kernel;
-
-        internal BindingToSyntax(StandardKernel kernel)
-        {
-            this.kernel = kernel;
-        }
+        internal StandardKernel kernel;
 
         public void To<TImplementation>() where TImplementation : T
         {
@@ -40,20 +34,18 @@ namespace Ninject
 
         public BindingToSyntax<T> Bind<T>()
         {
-            return new BindingToSyntax<T>(this);
+            return new BindingToSyntax<T> { kernel = this };
         }
 
-        // A bound type's target, or an unbound concrete type, built through its widest constructor; null when it can't be built.
+        // A bound type's target, or a concrete type through its widest constructor; null when it can't be built.
         public object Get(Type type)
         {
             Func<object> binding;
             if (bindings.TryGetValue(type, out binding))
                 return binding();
             var constructor = type.IsAbstract ? null : type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
-            if (constructor == null)
-                return null;
-            var arguments = constructor.GetParameters().Select(p => Get(p.ParameterType)).ToArray();
-            return arguments.Contains(null) ? null : constructor.Invoke(arguments);
+            var arguments = constructor == null ? null : constructor.GetParameters().Select(p => Get(p.ParameterType)).ToArray();
+            return arguments == null || arguments.Contains(null) ? null : constructor.Invoke(arguments);
         }
 
         public void Dispose()
