@@ -37,7 +37,7 @@ namespace Ninject
             return new BindingToSyntax<T> { kernel = this };
         }
 
-        // A bound type's target, or a concrete type through its widest constructor; null when it can't be built.
+        // Builds through the widest constructor; null when it can't.
         public object Get(Type type)
         {
             Func<object> binding;

@@ -1,6 +1,5 @@
-// Stand-in for SQL Server, which can't be had here: Entity Framework's own SQL Server provider writes the
-// manifest and each command's T-SQL, the few forms that SQLite reads otherwise are turned into SQLite's,
-// and the command runs on Mono.Data.Sqlite with the same parameters.
+// Stand-in for SQL Server, which can't be had here: Entity Framework's SQL Server provider writes each command,
+// which runs on SQLite (Mono.Data.Sqlite) once the few forms that SQLite reads otherwise are turned into its own.
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
-using System.Linq;
 using System.Net.Http;
 using Xunit;
 
@@ -17,18 +15,37 @@ namespace e_pollingApp.Tests
             return client.GetStringAsync(path).Result;
         }
 
+        // Posts a multipart form; a "picture" is sent as the file value.png holding the value.
         static string Post(string path, params string[] namesAndValues)
         {
-            var form = Enumerable.Range(0, namesAndValues.Length / 2)
-                .Select(i => new KeyValuePair<string, string>(namesAndValues[2 * i], namesAndValues[2 * i + 1]));
-            return client.PostAsync(path, new FormUrlEncodedContent(form)).Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
+            var form = new MultipartFormDataContent();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                var value = new StringContent(namesAndValues[i + 1]);
+                if (namesAndValues[i] == "picture")
+                    form.Add(value, "picture", namesAndValues[i + 1] + ".png");
+                else
+                    form.Add(value, namesAndValues[i]);
+            }
+            return client.PostAsync(path, form).Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
         }
 
         static string Sql(string query)
         {
-            var database = AppDomain.CurrentDomain.BaseDirectory + "/../../../../src/App_Data/Records.db";
-            var sqlite = Process.Start(new ProcessStartInfo("sqlite3", database + " \"" + query + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+            var sqlite = Process.Start(new ProcessStartInfo("sqlite3", "../../../../src/App_Data/Records.db \"" + query + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
             return sqlite.StandardOutput.ReadToEnd().Trim();
+        }
+
+        static string NewPoll()
+        {
+            string text = "poll" + Guid.NewGuid().ToString("N");
+            Post("Poll/add", "poll", text, "picture", text);
+            return text;
+        }
+
+        static string PollId(string text)
+        {
+            return Sql("SELECT Id FROM poll WHERE poll1 = '" + text + "'");
         }
 
         [Fact]
@@ -54,6 +71,58 @@ namespace e_pollingApp.Tests
             Assert.Contains("Admin admin", Post("Home/validateAdmin", "Name", "admin", "Password", "admin", "Confirm_password", "admin"));
             Assert.Contains("/Home/aboutUs", Get("Home/logout"));
             Assert.DoesNotContain("Admin admin", Get("Home/admin"));
+        }
+
+        [Fact]
+        public void PollsAreSavedOnceWithTheirPicturesAndClosingDate()
+        {
+            string first = NewPoll(), second = NewPoll();
+            string polls = Post("Poll/Save", "date", "2030-01-31");
+            Assert.Contains(first + " <img src=\"/Files/" + first + ".png\"", polls);
+            Assert.Contains(second + " <img src=\"/Files/" + second + ".png\"", polls);
+            Assert.Equal(second, Get("Files/" + second + ".png"));
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:00|2030-01-31 00:00:00", Sql("SELECT startDate, endDate FROM DateInfo ORDER BY Id DESC LIMIT 1"));
+            string third = NewPoll();
+            Post("Poll/Save", "date", "2030-01-31");
+            Assert.Equal("2", Sql("SELECT COUNT(*) FROM poll WHERE poll1 IN ('" + first + "', '" + third + "')"));
+            Assert.DoesNotContain(third, Get("Poll/addPoll"));
+        }
+
+        [Fact]
+        public void PollIsEditedWithANewPictureThenDeleted()
+        {
+            string text = NewPoll();
+            Post("Poll/Save", "date", "2030-01-31");
+            string id = PollId(text), edited = "edited" + text;
+            Post("Poll/edit", "Id", id, "poll1", edited, "picture", edited);
+            Assert.Contains(edited + " <img src=\"/Files/" + edited + ".png\"", Get("Poll/allPolls"));
+            Assert.Equal(edited, Get("Files/" + edited + ".png"));
+            Get("Poll/deletePoll/" + id);
+            Assert.DoesNotContain(edited, Get("Poll/allPolls"));
+        }
+
+        [Fact]
+        public void VoterChecksInOnceOnlyOfAgeAndBeforeTheClosingDate()
+        {
+            string voter = new Random().Next().ToString();
+            Assert.Contains("under 18", Post("Poll/validateVoter", "Id", voter, "Age", DateTime.Today.AddYears(-17).ToString("yyyy-MM-dd")));
+            Post("Poll/Save", "date", "2020-01-31");
+            Assert.Contains("poll is not available", Post("Poll/validateVoter", "Id", voter, "Age", "1990-05-01"));
+            string text = NewPoll();
+            Post("Poll/Save", "date", "2030-01-31");
+            Assert.Contains(text, Post("Poll/validateVoter", "Id", voter, "Age", "1990-05-01"));
+            Assert.Contains("You have already voted", Post("Poll/validateVoter", "Id", voter, "Age", "1990-05-01"));
+        }
+
+        [Fact]
+        public void BallotAnswersAreStoredWithTheCommentAndCounted()
+        {
+            string yes = NewPoll(), no = NewPoll(), comment = Guid.NewGuid().ToString();
+            Post("Poll/Save", "date", "2030-01-31");
+            string results = Post("Poll/resultOfPoll", PollId(yes), "yes", PollId(no), "no", "comment", comment);
+            Assert.Contains(yes + " yes: 1 no: 0", results);
+            Assert.Contains(no + " yes: 0 no: 1", results);
+            Assert.Equal("1", Sql("SELECT COUNT(*) FROM Result WHERE comment = '" + comment + "'"));
         }
     }
 }

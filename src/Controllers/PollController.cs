@@ -46,9 +46,11 @@ namespace e_pollingApp.Controllers
             }
             foreach(HttpPostedFileBase x in f)
             {
-                x.SaveAs(Server.MapPath("~\\Files\\"+Path.GetFileName(x.FileName)));
+                x.SaveAs(Server.MapPath("~/Files/"+Path.GetFileName(x.FileName)));
             }
             re.SaveChanges();
+            polList.Clear();
+            f.Clear();
             DateInfo d = new DateInfo();
             d.startDate = DateTime.Today;
             d.endDate = Convert.ToDateTime(Request["date"]);
@@ -107,7 +109,7 @@ namespace e_pollingApp.Controllers
                     TempData["message"] = message;
                 return RedirectToAction("vote", "Home");
             }
-           else if(todayDate<= dt[0].endDate)   
+           else if(todayDate<= dt[dt.Count - 1].endDate)   
             {
                 try
 
@@ -120,7 +122,7 @@ namespace e_pollingApp.Controllers
                 catch (Exception ex)
                 {
 
-                    if (ex.InnerException != null && ex.InnerException.Message.Contains("Violation of PRIMARY KEY"))
+                    if (ex.GetBaseException().Message.Contains("UNIQUE constraint failed"))
                     {
                         string message = "You have already voted";
                         TempData["message1"] = message;
@@ -147,7 +149,7 @@ namespace e_pollingApp.Controllers
 
                 HttpPostedFileBase h = Request.Files[0];
                 filename = Path.GetFileName(h.FileName);
-                h.SaveAs(Server.MapPath("~\\Files\\" + filename));
+                h.SaveAs(Server.MapPath("~/Files/" + filename));
             }
             p.Pimg = "/Files/" + filename;
             re.Entry<poll>(p).State = EntityState.Modified;
