@@ -1,6 +1,5 @@
 #!/bin/bash
-# Builds the site and serves it at http://127.0.0.1:8080/ until stopped;
-# "./serve.sh test" serves it while the tests run and exits with their status.
+# Serves the site at http://127.0.0.1:8080/; "./serve.sh test" runs the tests against it.
 set -e
 cd "$(dirname "$0")"
 dotnet build src

@@ -37,7 +37,6 @@ namespace Ninject
             return new BindingToSyntax<T> { kernel = this };
         }
 
-        // Builds through the widest constructor; null when it can't.
         public object Get(Type type)
         {
             Func<object> binding;

@@ -1,5 +1,4 @@
-// Stand-in for SQL Server, which can't be had here: Entity Framework's SQL Server provider writes each command,
-// which runs on SQLite (Mono.Data.Sqlite) once the few forms that SQLite reads otherwise are turned into its own.
+// Stand-in for SQL Server, which can't be had here: EF's SQL Server provider writes each command; SQLite runs it.
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;

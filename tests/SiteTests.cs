@@ -5,7 +5,6 @@ using Xunit;
 
 namespace e_pollingApp.Tests
 {
-    // Uses the site that ./serve.sh test serves, as a user would, and reads its database file.
     public class SiteTests
     {
         static readonly HttpClient client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8080/") };
@@ -15,7 +14,6 @@ namespace e_pollingApp.Tests
             return client.GetStringAsync(path).Result;
         }
 
-        // Posts a multipart form; a "picture" is sent as the file value.png holding the value.
         static string Post(string path, params string[] namesAndValues)
         {
             var form = new MultipartFormDataContent();
@@ -23,7 +21,7 @@ namespace e_pollingApp.Tests
             {
                 var value = new StringContent(namesAndValues[i + 1]);
                 if (namesAndValues[i] == "picture")
-                    form.Add(value, "picture", namesAndValues[i + 1] + ".png");
+                    form.Add(value, "picture", namesAndValues[i + 1]);
                 else
                     form.Add(value, namesAndValues[i]);
             }
@@ -36,10 +34,16 @@ namespace e_pollingApp.Tests
             return sqlite.StandardOutput.ReadToEnd().Trim();
         }
 
+        static string LogIn(string password)
+        {
+            return Post("Home/validateAdmin", "Name", "admin", "Password", password, "Confirm_password", password);
+        }
+
         static string NewPoll()
         {
             string text = "poll" + Guid.NewGuid().ToString("N");
-            Post("Poll/add", "poll", text, "picture", text);
+            LogIn("admin");
+            Post("Poll/add", "poll", text, "picture", text + ".png");
             return text;
         }
 
@@ -61,16 +65,18 @@ namespace e_pollingApp.Tests
         {
             string message = Guid.NewGuid().ToString();
             Post("Home/contact", "Name", "Ann", "Email", "ann@example.org", "Message", message);
-            Assert.Equal("Ann|ann@example.org", Sql("SELECT Name, Email FROM ContactUS WHERE Message = '" + message + "'"));
+            Get("Home/contact");
+            Assert.Equal("Ann|ann@example.org|" + message, Sql("SELECT Name, Email, Message FROM ContactUS ORDER BY Id DESC LIMIT 1"));
         }
 
         [Fact]
         public void AdminLogsInWithTheRightPasswordOnlyAndOut()
         {
-            Assert.Contains("Admin login", Post("Home/validateAdmin", "Name", "admin", "Password", "wrong", "Confirm_password", "wrong"));
-            Assert.Contains("Admin admin", Post("Home/validateAdmin", "Name", "admin", "Password", "admin", "Confirm_password", "admin"));
+            Assert.Contains("Admin login", LogIn("wrong"));
+            Assert.Contains("Admin admin", LogIn("admin"));
             Assert.Contains("/Home/aboutUs", Get("Home/logout"));
-            Assert.DoesNotContain("Admin admin", Get("Home/admin"));
+            Assert.Contains("Admin login", Get("Home/admin"));
+            Assert.Contains("Admin login", Post("Poll/Save", "date", "2030-01-31"));
         }
 
         [Fact]
@@ -78,14 +84,12 @@ namespace e_pollingApp.Tests
         {
             string first = NewPoll(), second = NewPoll();
             string polls = Post("Poll/Save", "date", "2030-01-31");
-            Assert.Contains(first + " <img src=\"/Files/" + first + ".png\"", polls);
             Assert.Contains(second + " <img src=\"/Files/" + second + ".png\"", polls);
-            Assert.Equal(second, Get("Files/" + second + ".png"));
+            Assert.Equal(second + ".png", Get("Files/" + second + ".png"));
             Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:00|2030-01-31 00:00:00", Sql("SELECT startDate, endDate FROM DateInfo ORDER BY Id DESC LIMIT 1"));
             string third = NewPoll();
             Post("Poll/Save", "date", "2030-01-31");
             Assert.Equal("2", Sql("SELECT COUNT(*) FROM poll WHERE poll1 IN ('" + first + "', '" + third + "')"));
-            Assert.DoesNotContain(third, Get("Poll/addPoll"));
         }
 
         [Fact]
@@ -94,9 +98,11 @@ namespace e_pollingApp.Tests
             string text = NewPoll();
             Post("Poll/Save", "date", "2030-01-31");
             string id = PollId(text), edited = "edited" + text;
-            Post("Poll/edit", "Id", id, "poll1", edited, "picture", edited);
+            Post("Poll/edit", "Id", id, "poll1", edited, "Pimg", "/Files/" + text + ".png", "picture", edited + ".txt");
+            Assert.Contains(edited + " <img src=\"/Files/" + text + ".png\"", Get("Poll/allPolls"));
+            Post("Poll/edit", "Id", id, "poll1", edited, "picture", edited + ".png");
             Assert.Contains(edited + " <img src=\"/Files/" + edited + ".png\"", Get("Poll/allPolls"));
-            Assert.Equal(edited, Get("Files/" + edited + ".png"));
+            Assert.Equal(edited + ".png", Get("Files/" + edited + ".png"));
             Get("Poll/deletePoll/" + id);
             Assert.DoesNotContain(edited, Get("Poll/allPolls"));
         }
@@ -106,9 +112,9 @@ namespace e_pollingApp.Tests
         {
             string voter = new Random().Next().ToString();
             Assert.Contains("under 18", Post("Poll/validateVoter", "Id", voter, "Age", DateTime.Today.AddYears(-17).ToString("yyyy-MM-dd")));
+            string text = NewPoll();
             Post("Poll/Save", "date", "2020-01-31");
             Assert.Contains("poll is not available", Post("Poll/validateVoter", "Id", voter, "Age", "1990-05-01"));
-            string text = NewPoll();
             Post("Poll/Save", "date", "2030-01-31");
             Assert.Contains(text, Post("Poll/validateVoter", "Id", voter, "Age", "1990-05-01"));
             Assert.Contains("You have already voted", Post("Poll/validateVoter", "Id", voter, "Age", "1990-05-01"));

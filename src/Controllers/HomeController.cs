@@ -29,7 +29,8 @@ namespace e_pollingApp.Controllers
         }
         public ActionResult contact(ContactUS c)
         {
-            repo.contact(c);
+            if (Request.HttpMethod == "POST")
+                repo.contact(c);
             return View();
         }
         public ActionResult result()
@@ -44,6 +45,8 @@ namespace e_pollingApp.Controllers
         }
         public ActionResult admin()
         {
+            if (Session["uname"] == null)
+                return RedirectToAction("admin_login", "Home");
             return View();
         }
         public ActionResult admin_login()

@@ -30,6 +30,17 @@ namespace e_pollingApp.Controllers
             return View();
         }
 
+        protected override void OnActionExecuting(ActionExecutingContext c)
+        {
+            if (Session["uname"] == null && new[] { "add", "Save", "deletePoll", "edit" }.Contains(c.ActionDescriptor.ActionName))
+                c.Result = RedirectToAction("admin_login", "Home");
+        }
+
+        static bool isPicture(string name)
+        {
+            return new[] { ".png", ".jpg", ".jpeg", ".gif" }.Contains(Path.GetExtension(name).ToLower());
+        }
+
 
       
         public ActionResult addPoll()
@@ -65,7 +76,7 @@ namespace e_pollingApp.Controllers
           poll p = new poll();
             
             string pole = Request["poll"];
-            if (Request.Files != null)
+            if (Request.Files != null && isPicture(Request.Files[0].FileName))
             {
 
                 HttpPostedFileBase h = Request.Files[0];
@@ -109,7 +120,7 @@ namespace e_pollingApp.Controllers
                     TempData["message"] = message;
                 return RedirectToAction("vote", "Home");
             }
-           else if(todayDate<= dt[dt.Count - 1].endDate)   
+           else if(todayDate<= dt.LastOrDefault()?.endDate)   
             {
                 try
 
@@ -144,14 +155,14 @@ namespace e_pollingApp.Controllers
 
         {
             string filename = "";
-            if (Request.Files != null)
+            if (Request.Files != null && isPicture(Request.Files[0].FileName))
             {
 
                 HttpPostedFileBase h = Request.Files[0];
                 filename = Path.GetFileName(h.FileName);
                 h.SaveAs(Server.MapPath("~/Files/" + filename));
+                p.Pimg = "/Files/" + filename;
             }
-            p.Pimg = "/Files/" + filename;
             re.Entry<poll>(p).State = EntityState.Modified;
             re.SaveChanges();
             return View("allPolls",re.poll.ToList());
