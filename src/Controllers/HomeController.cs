@@ -63,8 +63,7 @@ namespace e_pollingApp.Controllers
             string un = Request["Name"];
           string pass=Request["Password"];
             string cp = Request["Confirm_password"];
-            bool flag=repo.validAdmin(un, pass, cp);
-            if(flag==true)
+            if(repo.validAdmin(un, pass, cp))
             {
                 Session["uname"] = un;
                 return RedirectToAction("admin", "Home");

@@ -116,8 +116,7 @@ namespace e_pollingApp.Controllers
             if (newd.Date >= todayDate.Date)
                 {
                     
-                    string message = "You are not authorized........ under 18";
-                    TempData["message"] = message;
+                    TempData["message"] = "You are not authorized........ under 18";
                 return RedirectToAction("vote", "Home");
             }
            else if(todayDate<= dt.LastOrDefault()?.endDate)   
@@ -127,7 +126,6 @@ namespace e_pollingApp.Controllers
                 {
                     re.Voters.Add(v);
                     re.SaveChanges();
-                    var polllist = re.poll.ToList();
                     return View("startPolling", re.poll.ToList());
                 }
                 catch (Exception ex)
@@ -135,8 +133,7 @@ namespace e_pollingApp.Controllers
 
                     if (ex.GetBaseException().Message.Contains("UNIQUE constraint failed"))
                     {
-                        string message = "You have already voted";
-                        TempData["message1"] = message;
+                        TempData["message1"] = "You have already voted";
                         return RedirectToAction("vote", "Home");
                     }
                     else

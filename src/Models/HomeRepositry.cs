@@ -14,15 +14,7 @@ namespace e_pollingApp.Models
 
         public bool validAdmin(string n, string p,string cp)
         {
-            bool flag = re.admin.Any(x => x.Name.Equals(n)&&x.Password.Equals(p)&&x.Confirm_password.Equals(cp));
-            if(flag==true)
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return re.admin.Any(x => x.Name.Equals(n)&&x.Password.Equals(p)&&x.Confirm_password.Equals(cp));
         }
     }
 }
