@@ -16,7 +16,7 @@ namespace e_pollingApp.Controllers
     {
        
         static List<poll> polList = new List<poll>();
-        static List<HttpPostedFileBase> f = new List<HttpPostedFileBase>();
+        static List<HttpPostedFileBase> files = new List<HttpPostedFileBase>();
         IPollRepositry repo;
         RecordsEntities1 re = new RecordsEntities1();
         public PollController(IPollRepositry obj)
@@ -55,13 +55,13 @@ namespace e_pollingApp.Controllers
             {
                 re.poll.Add(p);
             }
-            foreach(HttpPostedFileBase x in f)
+            foreach(HttpPostedFileBase x in files)
             {
                 x.SaveAs(Server.MapPath("~/Files/"+Path.GetFileName(x.FileName)));
             }
             re.SaveChanges();
             polList.Clear();
-            f.Clear();
+            files.Clear();
             DateInfo d = new DateInfo();
             d.startDate = DateTime.Today;
             d.endDate = Convert.ToDateTime(Request["date"]);
@@ -80,7 +80,7 @@ namespace e_pollingApp.Controllers
             {
 
                 HttpPostedFileBase h = Request.Files[0];
-                f.Add(h);
+                files.Add(h);
                 filename = Path.GetFileName(h.FileName);
             }
             p.Pimg = "/Files/" + filename;
@@ -181,7 +181,7 @@ namespace e_pollingApp.Controllers
         {
           
             string[] s = p.AllKeys;
-            List<Result> r1 = new List<Result>();
+            List<Result> results = new List<Result>();
             foreach(string k in s)
             {
                 if(k==s.Last())
@@ -189,29 +189,29 @@ namespace e_pollingApp.Controllers
                 {
                     break;
                 }
-                Result r2 = new Result();
+                Result answer = new Result();
                 if (Request[k] == "yes")
                 {
-                    r2.option = true;
-                    r2.PID = Convert.ToInt32(k);
-                    r1.Add(r2);
+                    answer.option = true;
+                    answer.PID = Convert.ToInt32(k);
+                    results.Add(answer);
                    
                 }
                 else
                 {
-                    r2.option = false;
-                    r2.PID = Convert.ToInt32(k);
-                    r1.Add(r2);
+                    answer.option = false;
+                    answer.PID = Convert.ToInt32(k);
+                    results.Add(answer);
 
                 }
 
             }
             string comment = Request[s.Last()];
-            Result r3 = new Result();
-            r3.comment = comment;
-            r3.PID = 1;
-            r1.Add(r3);
-            foreach(Result res in r1)
+            Result remark = new Result();
+            remark.comment = comment;
+            remark.PID = 1;
+            results.Add(remark);
+            foreach(Result res in results)
             {
                 re.Result.Add(res);
                 re.SaveChanges();

@@ -5,6 +5,6 @@ namespace e_pollingApp.Models
     public interface IPollRepositry
     {
         void deletePoll(int id);
-        void editPoll(poll id);
+        void editPoll(poll p);
     }
 }
